@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// One instance lives across scene loads and carries the HP, shield and gear settings for the next
+/// level.
+/// </summary>
+public class LevelConfig : MonoBehaviour {
+    public static LevelConfig Instance;
+    public List<Vector2> ListConfig;
+    public List<Vector2> EndlessConfig;
+    public float GearHp;
+    public float GearShield;
+    public int GearNum;
+    public int QuestType;
+
+    public enum LevelType
+    {
+        Campaign,
+        GearWorld,
+        Endless,
+        Quest
+    }
+    public LevelType LvStyle;
+
+    void Awake()
+    {
+        // Later copies destroy themselves, so Instance always points at the first one.
+        if (Instance == null)
+        {
+            Instance = this;
+            DontDestroyOnLoad(this.gameObject);
+        }
+        else if (Instance != this)
+        {
+            Destroy(this.gameObject);
+        }
+
+        Screen.sleepTimeout = -1;
+        LvStyle = LevelConfig.LevelType.Campaign;
+    }
+
+    /// <summary>
+    /// Campaign lookups are one-based: LevelID 1 reads ListConfig[0]. x holds HP and y holds
+    /// shield.
+    /// </summary>
+    public float GetHpConfig(int LevelID)
+    {
+        float HpNum = 0;
+        HpNum = ListConfig[LevelID - 1].x;
+        return HpNum;
+    }
+
+    public float GetShieldConfig(int LevelID)
+    {
+        float ShieldNum = 0;
+        ShieldNum = ListConfig[LevelID-1].y;
+        return ShieldNum;
+    }
+
+
+    /// <summary>
+    /// Endless lookups are zero-based, unlike the campaign ones.
+    /// </summary>
+    public float GetHpEndLess(int LevelID)
+    {
+        float HpNum = 0;
+        HpNum = EndlessConfig[LevelID].x;
+        return HpNum;
+    }
+
+    public float GetShieldEndless(int LevelID)
+    {
+        float ShieldNum = 0;
+        ShieldNum = EndlessConfig[LevelID].y;
+        return ShieldNum;
+    }
+}
