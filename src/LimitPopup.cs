@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Facebook.Unity;
 
 public class LimitPopup : MonoBehaviour {
     public static LimitPopup Instance;

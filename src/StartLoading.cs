@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-public class LoadingControl : MonoBehaviour {
+public class StartLoading : MonoBehaviour {
 
     /// <summary>
     /// Must be set before this scene loads, because Start reads it once.
     /// </summary>
-    public static string _LevelName;
+    public static string LevelLoad;
     // Use this for initialization
     void Start () {
-        StartCoroutine(load(_LevelName));
+        StartCoroutine(load(LevelLoad));
     }
 
 
