@@ -32,6 +32,15 @@ public class NavControl : MonoBehaviour {
 		}
     }
 
+    public void GotoEndless(string NameScreen)
+    {
+        if (LevelConfig.Instance)
+        {
+            LevelConfig.Instance.LvStyle = LevelConfig.LevelType.Endless;
+        }
+        GotoScreen(NameScreen);
+    }
+
     public void Play()
     {
         string NameLv = string.Empty;

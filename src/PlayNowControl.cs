@@ -31,6 +31,10 @@ public class PlayNowControl : MonoBehaviour {
     public void QuickPlay()
     {
         StartLoading.LevelLoad = MadLevelManager.MadLevel.FindLastUnlockedLevelName();
+        if (LevelConfig.Instance)
+        {
+            LevelConfig.Instance.LvStyle = LevelConfig.LevelType.Campaign;
+        }
         Time.timeScale = 1;
         Application.LoadLevelAdditiveAsync("Loading");
     }

@@ -57,6 +57,7 @@ public class VictoryCanvas : MonoBehaviour
         // other level.
         EndlessID = GetEndlessID(MadLevel.currentLevelName);
         X2Obj.SetActive(false);
+        GameControl.instance.onGameOverE += OnGameOver;
     }
 
     /// <summary>
@@ -233,6 +234,7 @@ public class VictoryCanvas : MonoBehaviour
         if (Advertisements.Instance.IsRewardVideoAvailable())
         {
             Debug.Log("check true");
+            X2Obj.SetActive(true);
         }
         else
         {

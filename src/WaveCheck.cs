@@ -49,6 +49,9 @@ public class WaveCheck : MonoBehaviour
         Instance = this;
 
         ListWave = SpawnManager.instance.waveList;
+        okdemo = SpawnManager.instance.waveGenerator;
+        _UnitSetting = okdemo.unitSettingList;
+        EndlessCheckStart();
 
 
         if (LevelConfig.Instance)

@@ -68,9 +68,10 @@ public class MenuTests
         MadLevelProfile.SetLocked("Level 10", false);
         New(false);
         Assert.Equal("Map 10", Text("PlayNowControl"));
-        string output = Do("PlayNowControl QuickPlay", "wait 1");
+        string output = Do("LevelConfig LvStyle Quest", "PlayNowControl QuickPlay", "wait 1");
         Assert.Contains("Scene Loading loaded", output);
         Assert.Equal("Level 10", Engine.scene);
+        Assert.Equal(LevelConfig.LevelType.Campaign, LevelConfig.Instance.LvStyle);
     }
 
     [Fact]
