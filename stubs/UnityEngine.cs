@@ -14,11 +14,7 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        public static void Destroy(Object obj)
-        {
-            if (obj is GameObject go) Engine.Destroy(go);
-            else if (obj is Component c && c) { c.destroyed = true; c.gameObject.components.Remove(c); }
-        }
+        public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
 
         public static void DontDestroyOnLoad(Object obj) => (obj as GameObject ?? ((Component)obj).gameObject).kept = true;
 
@@ -69,7 +65,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
