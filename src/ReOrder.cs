@@ -5,7 +5,7 @@ using UnityEngine;
 /// Expects every direct child to carry a SpriteRenderer.
 /// </summary>
 public class ReOrder : MonoBehaviour {
-    GameObject okok;
+    GameObject child;
     public List<SpriteRenderer> ListSprite = new List<SpriteRenderer>();
 
 	// Use this for initialization
@@ -19,8 +19,8 @@ public class ReOrder : MonoBehaviour {
 
         for (int i = 0; i < gameObject.transform.childCount; i++)
         {
-            okok = transform.GetChild(i).gameObject;
-            ListSprite.Add(okok.gameObject.GetComponent<SpriteRenderer>());
+            child = transform.GetChild(i).gameObject;
+            ListSprite.Add(child.gameObject.GetComponent<SpriteRenderer>());
             
         }
 
@@ -30,8 +30,8 @@ public class ReOrder : MonoBehaviour {
 
         for (int i = 0; i < ListSprite.Count; i++)
         {
-            Transform takeYFrom = ListSprite[i].transform;
-            float calculateOrder = takeYFrom.position.z;
+            Transform takeZFrom = ListSprite[i].transform;
+            float calculateOrder = takeZFrom.position.z;
             calculateOrder *= 10;
             // Higher z draws further back: z 1.2 gives 12 + 100, so the sorting order is -112.
             int orderInLayer = Mathf.RoundToInt(calculateOrder) + 100;
