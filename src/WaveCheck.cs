@@ -11,7 +11,7 @@ public class WaveCheck : MonoBehaviour
 {
     private List<Wave> ListWave;
     private List<SubWave> ListSubWave;
-    private WaveGenerator okdemo;
+    private WaveGenerator waveGenerator;
     private List<ProceduralUnitSetting> _UnitSetting;
     public static WaveCheck Instance;
 
@@ -49,8 +49,8 @@ public class WaveCheck : MonoBehaviour
         Instance = this;
 
         ListWave = SpawnManager.instance.waveList;
-        okdemo = SpawnManager.instance.waveGenerator;
-        _UnitSetting = okdemo.unitSettingList;
+        waveGenerator = SpawnManager.instance.waveGenerator;
+        _UnitSetting = waveGenerator.unitSettingList;
         EndlessCheckStart();
 
 
@@ -95,9 +95,7 @@ public class WaveCheck : MonoBehaviour
     {
         // Parses the last three characters, so "Level 012" gives 12. Names shorter than three
         // characters, or ending in non-digits, throw.
-        int TypeLv = int.Parse(NameLv.Substring(NameLv.Length - 3));
-
-        return TypeLv;
+        return int.Parse(NameLv.Substring(NameLv.Length - 3));
     }
 
     public void EndLessDamage()
@@ -177,46 +175,42 @@ public class WaveCheck : MonoBehaviour
     /// The zero-based wave index is made one-based before the band lookup. For example, HP 100 with
     /// HesoDamage 2 at index 14 uses wave 15 and factor 0.25, giving 100 + 100 × 0.5 = 150.
     /// </summary>
-    private float GetNewHp(float OldHp, int okwave)
+    private float GetNewHp(float OldHp, int WaveNum)
     {
-        float f = 0;
-        okwave++;
+        WaveNum++;
 
-        f = OldHp + OldHp * (HesoDamage * GetHesoWave(okwave));
-        return f;
+        return OldHp + OldHp * (HesoDamage * GetHesoWave(WaveNum));
     }
-    private float GetNewShield(float OldShield, int okwave)
+    private float GetNewShield(float OldShield, int WaveNum)
     {
-        float f = 0;
-        okwave++;
-        f = OldShield + OldShield * (HesoGiap * GetHesoWave(okwave));
-        return f;
+        WaveNum++;
+        return OldShield + OldShield * (HesoGiap * GetHesoWave(WaveNum));
     }
 
     /// <summary>
     /// Bands are 0–9 → 0.08, 10–19 → 0.25, 20–29 → 0.5, 30–39 → 0.8, and 40 or more → 1. A negative
     /// wave gives 0, which leaves values unchanged.
     /// </summary>
-    private float GetHesoWave(int OkWave)
+    private float GetHesoWave(int WaveNum)
     {
         float f = 0;
-        if (OkWave >= 0 && OkWave < 10)
+        if (WaveNum >= 0 && WaveNum < 10)
         {
             f = 0.08f;
         }
-        else if (OkWave >= 10 && OkWave < 20)
+        else if (WaveNum >= 10 && WaveNum < 20)
         {
             f = 0.25f;
         }
-        else if (OkWave >= 20 && OkWave < 30)
+        else if (WaveNum >= 20 && WaveNum < 30)
         {
             f = 0.5f;
         }
-        else if (OkWave >= 30 && OkWave < 40)
+        else if (WaveNum >= 30 && WaveNum < 40)
         {
             f = 0.8f;
         }
-        else if (OkWave >= 40)
+        else if (WaveNum >= 40)
         {
             f = 1f;
         }
