@@ -28,11 +28,10 @@ public class GearWorldControl : MonoBehaviour
 	{
 		if (MadLevel.FindLastCompletedLevelName(GroupName) != null)
 		{
-			int lastString = GetLastString(MadLevel.FindLastCompletedLevelName(GroupName));
+			int lastLevel = GetLastString(MadLevel.FindLastCompletedLevelName(GroupName));
 			// Scroll target comes from the number after the space, e.g. "GearMap 33" gives 33 /
 			// 165 = 0.2.
-			float verticalNormalizedPosition = (float)lastString / 165f;
-			_bar.verticalNormalizedPosition = verticalNormalizedPosition;
+			_bar.verticalNormalizedPosition = lastLevel / 165f;
 		}
 		ListInit();
 	}
@@ -52,7 +51,7 @@ public class GearWorldControl : MonoBehaviour
 			// Staggers entry animations: item i starts 0.1 × i seconds after Start.
 			TweenTime += 0.1f;
 		}
-		UnityEngine.Debug.Log("Demo Score" + ScoreDemo);
+		Debug.Log("Demo Score" + ScoreDemo);
 	}
 
 	private IEnumerator DelayAnim(float T, int i)
@@ -98,8 +97,8 @@ public class GearWorldControl : MonoBehaviour
 
 	public void GearWorldClickEvent(int ID)
 	{
-		UnityEngine.Debug.Log(ID);
-		if ((bool)LevelConfig.Instance)
+		Debug.Log(ID);
+		if (LevelConfig.Instance)
 		{
 			LevelConfig.Instance.LvStyle = LevelConfig.LevelType.GearWorld;
 			LevelConfig.Instance.GearHp = ListItem[ID].LvHp;
@@ -124,8 +123,8 @@ public class GearWorldControl : MonoBehaviour
 
 	private int GetLastString(string NameLv)
 	{
-		string[] array = NameLv.Split(' ');
+		string[] parts = NameLv.Split(' ');
 		// int.Parse throws if the text after the first space is not a number.
-		return int.Parse(array[1]);
+		return int.Parse(parts[1]);
 	}
 }
