@@ -54,14 +54,14 @@ public class QuestControl : MonoBehaviour {
 
     public void GotoLevel(int ID)
     {
-        List<float> HpCount = ES2.LoadList<float>("KeyHPQuest");
+        List<float> ListHpQuest = ES2.LoadList<float>("KeyHPQuest");
         Debug.Log(ID);
         if (LevelConfig.Instance)
         {
             LevelConfig.Instance.LvStyle = LevelConfig.LevelType.Quest;
             // Quest ID 0 to 2 indexes the saved list; HP and shield both take that one value.
-            LevelConfig.Instance.GearHp = HpCount[ID];
-            LevelConfig.Instance.GearShield = HpCount[ID];
+            LevelConfig.Instance.GearHp = ListHpQuest[ID];
+            LevelConfig.Instance.GearShield = ListHpQuest[ID];
             LevelConfig.Instance.GearNum = GetGearReward(ID);
             LevelConfig.Instance.QuestType = ID;
 
@@ -264,7 +264,6 @@ public class QuestControl : MonoBehaviour {
     /// </summary>
     int GetGearIap(int GearNum)
     {
-        int Num = 0;
         string groupName = "Level Group";
         string[] allLevels = MadLevelManager.MadLevel.GetAllLevelNames(MadLevelManager.MadLevel.Type.Level, groupName);
         int StarNum = 0;
@@ -283,10 +282,7 @@ public class QuestControl : MonoBehaviour {
                 StarNum++;
             }
         }
-        float WhatTheHack = GearNum + 5 * (GearNum * ((float)StarNum / 300));
-        Num = Mathf.RoundToInt(WhatTheHack);
-
-        return Num;
+        return Mathf.RoundToInt(GearNum + 5 * (GearNum * ((float)StarNum / 300)));
     }
 
     /// <summary>
@@ -296,10 +292,9 @@ public class QuestControl : MonoBehaviour {
     {
         string LastLv = MadLevelManager.MadLevel.FindLastUnlockedLevelName("Level Group");
 
-        string[] whole_word = LastLv.Split(" "[0]);
+        string[] whole_word = LastLv.Split(' ');
 
-        int value = int.Parse(whole_word[1]);
-        return value;
+        return int.Parse(whole_word[1]);
     }
 
 }
