@@ -152,8 +152,7 @@ public class VictoryCanvas : MonoBehaviour
                     // Hard" with wave ID 9 gives 22 × 10 = 220. Each call recomputes the same
                     // value from the current wave.
                     AdsGear = GetEndlessReward(MadLevel.currentLevelName);
-                    string LvHit = MadLevel.currentLevelName;
-                    FirebaseAnalytics.LogEvent("EndlessDone", LvHit, AdsGear);
+                    FirebaseAnalytics.LogEvent("EndlessDone", MadLevel.currentLevelName, AdsGear);
                     //add Gear
                     DBManager.IncreaseFunds("coins", GetEndlessReward(MadLevel.currentLevelName));
                     //Show Text
@@ -295,10 +294,7 @@ public class VictoryCanvas : MonoBehaviour
     /// </summary>
     int GetCurrentWave()
     {
-        int CoutWave = 0;
-        CoutWave = SpawnManager.GetCurrentWaveID();
-        CoutWave++;
-        return CoutWave;
+        return SpawnManager.GetCurrentWaveID() + 1;
     }
 
     /// <summary>
@@ -381,7 +377,6 @@ public class VictoryCanvas : MonoBehaviour
     /// </summary>
     int GetEndlessReward(string LvName)
     {
-        int Reward = 0;
         int Rwd = 10;
         switch (LvName)
         {
@@ -401,8 +396,7 @@ public class VictoryCanvas : MonoBehaviour
                 Rwd = 30;
                 break;
         }
-        Reward = Rwd * GetCurrentWave();
-        return Reward;
+        return Rwd * GetCurrentWave();
     }
 
     /// <summary>
@@ -527,9 +521,7 @@ public class VictoryCanvas : MonoBehaviour
     int GetLastString(string NameLv)
     {
         string[] parts = NameLv.Split(' ');
-        int TypeLv = int.Parse(parts[1]);
-
-        return TypeLv;
+        return int.Parse(parts[1]);
     }
 
     public void _PauseGame()
@@ -559,7 +551,7 @@ public class VictoryCanvas : MonoBehaviour
 
         if (LevelConfig.Instance)
         {
-            LevelConfig.Instance.LvStyle = global::LevelConfig.LevelType.Campaign;
+            LevelConfig.Instance.LvStyle = LevelConfig.LevelType.Campaign;
         }
 
         Time.timeScale = 1;
