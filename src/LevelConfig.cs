@@ -36,7 +36,7 @@ public class LevelConfig : MonoBehaviour {
             Destroy(this.gameObject);
         }
 
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         LvStyle = LevelConfig.LevelType.Campaign;
     }
 
