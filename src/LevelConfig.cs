@@ -46,16 +46,12 @@ public class LevelConfig : MonoBehaviour {
     /// </summary>
     public float GetHpConfig(int LevelID)
     {
-        float HpNum = 0;
-        HpNum = ListConfig[LevelID - 1].x;
-        return HpNum;
+        return ListConfig[LevelID - 1].x;
     }
 
     public float GetShieldConfig(int LevelID)
     {
-        float ShieldNum = 0;
-        ShieldNum = ListConfig[LevelID-1].y;
-        return ShieldNum;
+        return ListConfig[LevelID-1].y;
     }
 
 
@@ -64,15 +60,11 @@ public class LevelConfig : MonoBehaviour {
     /// </summary>
     public float GetHpEndLess(int LevelID)
     {
-        float HpNum = 0;
-        HpNum = EndlessConfig[LevelID].x;
-        return HpNum;
+        return EndlessConfig[LevelID].x;
     }
 
     public float GetShieldEndless(int LevelID)
     {
-        float ShieldNum = 0;
-        ShieldNum = EndlessConfig[LevelID].y;
-        return ShieldNum;
+        return EndlessConfig[LevelID].y;
     }
 }
