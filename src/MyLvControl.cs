@@ -86,9 +86,7 @@ public class MyLvControl : MonoBehaviour
 
     public int CheckLvName(int i)
     {
-        string[] allLevels = MadLevelManager.MadLevel.GetAllLevelNames(MadLevelManager.MadLevel.Type.Level, GroupName);
-        int LvCount = allLevels.Length;
-        return LvCount;
+        return MadLevelManager.MadLevel.GetAllLevelNames(MadLevelManager.MadLevel.Type.Level, GroupName).Length;
     }
 
     /// <summary>
@@ -166,9 +164,8 @@ public class MyLvControl : MonoBehaviour
     int GetLastString(string NameLv)
     {
         // Expects a space and a numeric second word; int.Parse throws on anything else.
-        string[] whole_word = NameLv.Split(" "[0]);
+        string[] whole_word = NameLv.Split(' ');
 
-        int value = int.Parse(whole_word[1]);
-        return value;
+        return int.Parse(whole_word[1]);
     }
 }

@@ -24,8 +24,7 @@ public class PlayNowControl : MonoBehaviour {
     {
         // Parses the last three characters; int.Parse accepts the leading space, so "Level 07"
         // gives 7.
-        int value = int.Parse(NameLv.Substring(NameLv.Length -3));
-        return value;
+        return int.Parse(NameLv.Substring(NameLv.Length -3));
     }
 
     public void QuickPlay()
