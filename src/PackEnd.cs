@@ -19,7 +19,6 @@ public class PackEnd : MonoBehaviour {
     /// </summary>
     private int GetGearIap(int GearNum)
     {
-        int Num = 0;
         string groupName = "Level Group";
         string[] allLevels = MadLevelManager.MadLevel.GetAllLevelNames(MadLevelManager.MadLevel.Type.Level, groupName);
         int StarNum = 0;
@@ -38,8 +37,6 @@ public class PackEnd : MonoBehaviour {
                 StarNum++;
             }
         }
-        Num = GearNum + ((2) * (GearNum * (StarNum / 300)));
-
-        return Num;
+        return GearNum + 2 * (GearNum * (StarNum / 300));
     }
 }

@@ -113,8 +113,7 @@ public class ShopControl : MonoBehaviour {
 
     public void FillContent(int ID)
     {
-        List<int> _levelUp = new List<int>();
-        _levelUp = ES2.LoadList<int>("TowerLevel");
+        List<int> _levelUp = ES2.LoadList<int>("TowerLevel");
         // Stored levels start at 0 and display as one higher, so 0 shows "1/50".
         ContentList[ID].LvText.text = string.Empty+(_levelUp[ID]+1).ToString()+"/50";
         ContentList[ID].PriceText1.text = GetUpPrice(_levelUp[ID], ID).ToString();
@@ -190,7 +189,6 @@ public class ShopControl : MonoBehaviour {
 
     public int GetUpPrice(int Lv, int ID)
     {
-        int _getmath = 0;
         float _Math = 0;
         float _mulDifcult = 0;
         int _plusprice = 0;
@@ -234,9 +232,7 @@ public class ShopControl : MonoBehaviour {
         // level 3 costs 95 + 3 * 3 * 20 = 275 coins.
         _Math = _plusprice + Lv * (Lv * _mulDifcult);
 
-        _getmath = Mathf.RoundToInt(_Math);
-
-        return _getmath;
+        return Mathf.RoundToInt(_Math);
 
 
     }
@@ -244,7 +240,6 @@ public class ShopControl : MonoBehaviour {
     public float GetDamageUp(int Lv, int ID)
     {
 
-        float _getmath = 0;
         float _Math = 0;
         if (ID == 0)
         {
@@ -262,16 +257,13 @@ public class ShopControl : MonoBehaviour {
 
          // The bonus scales linearly with level + 1. For example, tower 0 at stored level 4 gives
          // 0.01 + 0.04 = 0.05, shown as 5%.
-         _getmath = _Math + (_Math * Lv);
-
-        return _getmath;
+         return _Math + (_Math * Lv);
     }
 
     public void LevelUpClick(int ID)
     {
 
-        List<int> _levelUp = new List<int>();
-        _levelUp = ES2.LoadList<int>("TowerLevel");
+        List<int> _levelUp = ES2.LoadList<int>("TowerLevel");
       int _upNum =  GetUpPrice(_levelUp[ID], ID);
 
         if (SIS.DBManager.GetFunds("coins")>= _upNum)
