@@ -10,7 +10,7 @@ public class LoadingScene : MonoBehaviour {
 	public Text LoadingText;
 	private AsyncOperation async;
 	private float process;
-	private int ok;
+	private int percent;
 
 	/// <summary>
 	/// Only the first instance persists across scenes; the return stops a copy from replacing
@@ -38,9 +38,9 @@ public class LoadingScene : MonoBehaviour {
 			}
 			// The percentage is rounded, so a progress of 0.456 shows "Loading 46%".
 			process = async.progress * 100;
-			ok = Mathf.RoundToInt(process);
-			LoadingText.text = "Loading "+ok+"%";
-			if(ok == 100)
+			percent = Mathf.RoundToInt(process);
+			LoadingText.text = "Loading "+percent+"%";
+			if(percent == 100)
 			{
 				warpLoading.SetActive (false);
 			}
