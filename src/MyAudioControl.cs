@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TDTK;
-using TDTK;
 
 
 public class MyAudioControl : MonoBehaviour {
