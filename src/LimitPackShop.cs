@@ -32,7 +32,6 @@ public class LimitPackShop : MonoBehaviour {
 
     public void PurchaseItem(string ID)
     {
-        string Key = "limit_pack" + ID;
         // The store gets the ID exactly as the button passes it.
         SIS.IAPManager.PurchaseProduct(ID);
     }
