@@ -94,18 +94,18 @@ public class MyLvControl : MonoBehaviour
     /// </summary>
     public bool CheckStar(int Lv, int Stt)
     {
-        bool TxtStar = false;
+        bool HasStar = false;
         string[] allLevels = MadLevelManager.MadLevel.GetAllLevelNames(MadLevelManager.MadLevel.Type.Level, GroupName);
         string str = "star_" + Stt.ToString();
         if (MadLevelManager.MadLevelProfile.GetLevelBoolean(allLevels[Lv], str))
         {
-            TxtStar = true;
+            HasStar = true;
         }
         else
         {
-            TxtStar = false;
+            HasStar = false;
         }
-        return TxtStar;
+        return HasStar;
     }
 
     public void BtnClickEvent(int ID)
